@@ -65,9 +65,8 @@ public class mainTitleScript : MonoBehaviour
       cupSprite.sprite= (Social.localUser.authenticated)?Cup[0]:Cup[1];
       userSprite.sprite = (Social.localUser.authenticated)?User[0]:User[1];
 
-        // Matching is by substring on the collider name, and the checks are not exclusive. A name
-        // like "exit" also contains "es", and "user" contains "es" too, so one tap can trigger
-        // several branches.
+        // Matching is by substring on the collider name, and the checks are not exclusive; the
+        // language buttons match their whole names, since "games" also contains "es".
         if(Input.GetMouseButtonDown(0))
         {
             RaycastHit hit;
@@ -82,7 +81,7 @@ public class mainTitleScript : MonoBehaviour
                 }
                 // Selecting a language hides both choice panels and sets remindLan, so the choice
                 // is not shown again once saved.
-                if(collider.Contains("es"))
+                if(collider == "es")
                 {
                   AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
                   GameState.gs.lan=0;
@@ -93,7 +92,7 @@ public class mainTitleScript : MonoBehaviour
                   GameState.gs.remindLan=1;
                   GameState.gs.Guardar();
                 }
-                if(collider.Contains("en"))
+                if(collider == "en")
                 {
                   AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
                   GameState.gs.lan=1;

@@ -295,8 +295,7 @@ public class createPlayer : MonoBehaviour
 				AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 			}
 			
-			// Continuing costs 500 items under 1000 m and 1000 items otherwise. A score of 1000 m
-			// or more with 500 to 999 items matches none of the branches, so nothing happens.
+			// Continuing costs 500 items under 1000 m and 1000 items otherwise.
 			if (GameState.gs.puntuacionItems >= 500 && scoreScript.score < 1000)
 			{
 				blackScreen.SetActive(true);
@@ -325,7 +324,7 @@ public class createPlayer : MonoBehaviour
 			
 				blackScreen.SetActive(true);
 			}
-			else if	(GameState.gs.puntuacionItems < 500)
+			else
 			{
 				if (GameState.gs.lan == 0)
 				{

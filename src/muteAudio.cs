@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// mute 1 means sound on and 0 means muted. This value also indexes the sound textures.
+/// mute 0 means sound on and 1 means muted. This value also indexes the sound textures.
 /// </summary>
 public class muteAudio : MonoBehaviour {
 	
@@ -16,7 +16,7 @@ public class muteAudio : MonoBehaviour {
 
 	void Start () {
 		GameState.gs.Cargar ();
-		if (GameState.gs.mute == 0) {
+		if (GameState.gs.mute == 1) {
 			AudioListener.volume=0;
 		}
 	
@@ -34,13 +34,13 @@ public class muteAudio : MonoBehaviour {
 
 
 	void OnMouseDown () {
-		if (GameState.gs.mute == 1) {
+		if (GameState.gs.mute == 0) {
 			AudioListener.volume=0;
-				GameState.gs.mute=0;
-				GameState.gs.Guardar();
-		}else if(GameState.gs.mute == 0){
-			AudioListener.volume=1;
 				GameState.gs.mute=1;
+				GameState.gs.Guardar();
+		}else if(GameState.gs.mute == 1){
+			AudioListener.volume=1;
+				GameState.gs.mute=0;
 				GameState.gs.Guardar();
 		}
 	}

@@ -151,12 +151,12 @@ public class unityAds_start : MonoBehaviour
 	
 	/// <summary>
 	/// Adds one item per call and calls itself every 0.06 s; starting from quantityToAdd 0, the
-	/// &lt;= 30 test passes 31 times, about 1.9 s in all. The else branch then saves and clears
-	/// both counters.
+	/// &lt;= toArrive test passes toArrive + 1 times: 31 for a finished video, 16 for a skipped one.
+	/// The else branch then saves and clears both counters.
 	/// </summary>
 	void Lettuces()
 	{
-		if (quantityToAdd <= 30)
+		if (quantityToAdd <= toArrive)
 		{		
 			GameState.gs.puntuacionItems++;
 			quantityToAdd++;
