@@ -140,9 +140,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool inScene { get { return !destroyed && !root.asset; } }
-		internal GameObject root { get { return transform.parent == null ? this : transform.parent.gameObject.root; } }
+		internal GameObject root { get { return transform.parent is null ? this : transform.parent.gameObject.root; } }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
@@ -280,10 +280,10 @@ namespace UnityEngine
 			set
 			{
 				Vector3 world = position;
-				if (parentTransform != null)
+				if (!(parentTransform is null))
 					parentTransform.children.Remove(this);
 				parentTransform = value;
-				if (value != null)
+				if (!(value is null))
 					value.children.Add(this);
 				position = world;
 			}
@@ -291,8 +291,8 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
+			get { return parentTransform is null ? localPosition : parentTransform.position + localPosition; }
+			set { localPosition = parentTransform is null ? value : value - parentTransform.position; }
 		}
 
 		/// <summary>Finds a direct child by name, inactive ones too.</summary>
