@@ -43,14 +43,15 @@ public static class Host
 				GameObject target = Find(rest);
 				if (target == null)
 					break;
-				// A press over the object for a frame, and the release the next, unless the press
-				// left the scene.
+				// A press over the object for a frame, the release the next, unless the press left
+				// the scene, and a frame that shows the result.
 				Vector3 point = target.transform.position;
 				Engine.Press(point);
 				Engine.Frame();
 				if (Application.loadedLevelName == scene && !Engine.quit)
 				{
 					Engine.Release(point);
+					Engine.Frame();
 					Engine.Frame();
 				}
 				break;
