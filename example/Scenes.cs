@@ -95,6 +95,25 @@ public static class Scenes
 		return Label(go);
 	}
 
+	static void SignIn(out SpriteRenderer cupSprite, out SpriteRenderer userSprite, out Sprite[] cup, out Sprite[] user)
+	{
+		cupSprite = Icon("cup");
+		userSprite = Icon("user");
+		cup = OnOff("cup");
+		user = OnOff("user");
+	}
+
+	/// <summary>What the three scrolling bars share: arrows, counters, back and the title.</summary>
+	static void Bar(out GameObject left, out GameObject right, out EasyFontTextMesh lives, out EasyFontTextMesh items, out EasyFontTextMesh back, out EasyFontTextMesh topText)
+	{
+		left = Button("left");
+		right = Button("right");
+		lives = Label(Obj("lives"));
+		items = ItemNumber();
+		back = Label(Button("back"));
+		topText = Label(Obj("topText"));
+	}
+
 	/// <summary>Every scene holds a GameState and a camera tagged MainCamera with its music.</summary>
 	static GameObject Common(string music)
 	{
@@ -157,10 +176,7 @@ public static class Scenes
 		Icon("es", t.lan0).sprite = S("spanish");
 		t.lan1 = Obj("lan1");
 		Icon("en", t.lan1).sprite = S("english");
-		t.cupSprite = Icon("cup");
-		t.userSprite = Icon("user");
-		t.Cup = OnOff("cup");
-		t.User = OnOff("user");
+		SignIn(out t.cupSprite, out t.userSprite, out t.Cup, out t.User);
 		t.blackScreen = Obj("blackScreen").AddComponent<Animator>();
 		t.upgrade = Upgrade();
 		t.guiObjects.SetActive(false);
@@ -177,10 +193,7 @@ public static class Scenes
 		o.sounds = Clips("click", 2);
 		o.text = new[] { Label(Button("language")), Label(Button("particles")), Label(Button("notifications")), Label(Button("back")), Label(Button("camera")), Label(Button("music")) };
 		Button("stats");
-		o.cupSprite = Icon("cup");
-		o.userSprite = Icon("user");
-		o.Cup = OnOff("cup");
-		o.User = OnOff("user");
+		SignIn(out o.cupSprite, out o.userSprite, out o.Cup, out o.User);
 		credits c = Obj("credits").AddComponent<credits>();
 		c.text = Obj("creditsBack").AddComponent<TextMesh>();
 		c.credit = new[] { Obj("creditsEs"), Obj("creditsEn") };
@@ -209,19 +222,11 @@ public static class Scenes
 			s.blockedLevels[i] = T("level" + i + "_blocked");
 			s.unblockedLevels[i] = T("level" + i);
 		}
-		s.left = Button("left");
-		s.right = Button("right");
+		Bar(out s.left, out s.right, out s.lives, out s.items, out s.back, out s.topText);
 		s.AdMob = RewardButton(Button("AdMob"));
 		s.AdMob.SetActive(false);
 		s.upgrade = Upgrade();
-		s.lives = Label(Obj("lives"));
-		s.items = ItemNumber();
-		s.back = Label(Button("back"));
-		s.topText = Label(Obj("topText"));
-		s.cupSprite = Icon("cup");
-		s.userSprite = Icon("user");
-		s.Cup = OnOff("cup");
-		s.User = OnOff("user");
+		SignIn(out s.cupSprite, out s.userSprite, out s.Cup, out s.User);
 	}
 
 	static void ChooseGuineaPig()
@@ -237,17 +242,9 @@ public static class Scenes
 			Obj("SmallPlatform", s.guineaPigs[i]).AddComponent<ParticleSystem>();
 			Button("shop", s.guineaPigs[i]);
 		}
-		s.left = Button("left");
-		s.right = Button("right");
+		Bar(out s.left, out s.right, out s.lives, out s.items, out s.back, out s.topText);
 		s.buyBox = BuyBox();
-		s.lives = Label(Obj("lives"));
-		s.items = ItemNumber();
-		s.back = Label(Button("back"));
-		s.topText = Label(Obj("topText"));
-		s.cupSprite = Icon("cup");
-		s.userSprite = Icon("user");
-		s.Cup = OnOff("cup");
-		s.User = OnOff("user");
+		SignIn(out s.cupSprite, out s.userSprite, out s.Cup, out s.User);
 	}
 
 	static GameObject BuyBox()
@@ -274,17 +271,9 @@ public static class Scenes
 		s.tick = Obj("tick");
 		s.tick.AddComponent<SpriteRenderer>().sprite = S("tick");
 		s.tick.SetActive(false);
-		s.left = Button("left");
-		s.right = Button("right");
+		Bar(out s.left, out s.right, out s.lives, out s.items, out s.back, out s.topText);
 		s.buyBox = BuyBox();
-		s.lives = Label(Obj("lives"));
-		s.items = ItemNumber();
-		s.back = Label(Button("back"));
-		s.topText = Label(Obj("topText"));
-		s.cupSprite = Icon("cup");
-		s.userSprite = Icon("user");
-		s.Cup = OnOff("cup");
-		s.User = OnOff("user");
+		SignIn(out s.cupSprite, out s.userSprite, out s.Cup, out s.User);
 	}
 
 	/// <summary>A runner of the "Guinea Pigs" folder.</summary>
