@@ -21,8 +21,7 @@ namespace UnityEngine
 	{
 		None,
 		Space,
-		Escape,
-		Return
+		Escape
 	}
 
 	public static class Input
