@@ -17,7 +17,6 @@ public static class Host
 	{
 		Engine.Reset(prefsFile);
 		TappxManagerUnity.instance = new TappxManagerUnity();
-		Toast.IS_ENABLED = false;
 		MobileNativeDialog.open = null;
 		Advertisement.nextResult = ShowResult.Finished;
 		Scenes.Register();
@@ -86,7 +85,11 @@ public static class Host
 				}
 				break;
 			case "answer":
-				MobileNativeDialog.Answer(rest == "yes");
+				// An open native dialog first, else the waiting sign-in.
+				if (MobileNativeDialog.open != null)
+					MobileNativeDialog.Answer(rest == "yes");
+				else
+					((GooglePlayGames.PlayGamesPlatform)Social.Active).Answer(rest == "yes");
 				Engine.Frame();
 				break;
 			case "ad":
@@ -124,7 +127,7 @@ public static class Host
 	static void Look()
 	{
 		Camera cam = Camera.main;
-		Console.WriteLine("scene " + Application.loadedLevelName + ", camera at " + (Vector2)cam.transform.position + ", music " + cam.audio.clip.name + (cam.audio.isPlaying ? " playing" : " stopped"));
+		Console.WriteLine("scene " + Application.loadedLevelName + ", camera at " + (Vector2)cam.transform.position + ", music " + cam.audio.clip.name + (cam.audio.isPlaying ? " playing" : " stopped") + ", volume " + AudioListener.volume + (AudioListener.pause ? ", sound paused" : ""));
 		foreach (GameObject go in Engine.Scene())
 		{
 			List<string> shown = new List<string>();

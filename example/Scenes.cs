@@ -443,7 +443,7 @@ public static class Scenes
 		g.y1 = -3;
 		g.y2 = 1;
 		g.y3 = 4;
-		g.timeDism = 0.01f;
+		g.timeDism = 0.001f;
 		g.minTime1 = 1;
 		g.maxTime1 = 2;
 		g.minTime2 = 2;

@@ -22,6 +22,7 @@ public class GameState : MonoBehaviour {
 	public string lastLevelName = string.Empty, levelToLoad = string.Empty;
 	// Set after a reward video; the video is offered again once timer reaches the reminder's delay.
 	public bool wait4Video;
+	private bool cargado;
 
 	void Awake () {
 		if (GameState.gs == null) {
@@ -225,13 +226,16 @@ public class GameState : MonoBehaviour {
 		maxTime1 = PlayerPrefs.GetFloat("maxTime1");
 		maxTime2 = PlayerPrefs.GetFloat("maxTime2");
 		maxTime3 = PlayerPrefs.GetFloat("maxTime3");
-		timer = PlayerPrefs.GetFloat("timer");
 		timerSave = PlayerPrefs.GetFloat("timerSave");
 		lastLevelName = PlayerPrefs.GetString("lastLevelName");
 		levelToLoad = PlayerPrefs.GetString("levelToLoad");
 		wait4Video = PlayerPrefs.GetInt("wait4Video") == 1;
-		// The wait for the reward video goes on from where it was saved.
-		timer = timerSave;
+		// A fresh start resumes the wait for the reward video from where it was saved; a later
+		// scene keeps the time counted so far.
+		if (!cargado) {
+			timer = timerSave;
+			cargado = true;
+		}
 	}
 
 	/// <summary>

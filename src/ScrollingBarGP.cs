@@ -151,8 +151,8 @@ public class ScrollingBarGP : MonoBehaviour
                 if(collider.Contains("OK"))
                 {
                     // The price is checked and deducted before the unlock flag is set. Both are
-                    // then saved by Guardar.
-                    if(GameState.gs.puntuacionItems>=guineaPigPrice(currentScreen))
+                    // then saved by Guardar. A PRO-only character is not sold: the PRO offer shows.
+                    if(guineaPigsProgress[currentScreen]!=2&&GameState.gs.puntuacionItems>=guineaPigPrice(currentScreen))
                     {
                         buyBox.SetActive(false);
                         isClicked=!isClicked;

@@ -448,7 +448,7 @@ public class scrollingBarAccesories : MonoBehaviour
 		switch(result)
 		{
 			case MNDialogResult.YES:
-				Application.OpenURL("https://play.google.com/store/apps/details?id=YOUR_PRO_APP_ID");
+				Application.OpenURL("https://play.google.com/store/apps/details?id=com.prilerio.cobirun.pro");
 				break;
 			case MNDialogResult.NO:
 				break;

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the Android toast helper: a text shows only while IS_ENABLED is false, which it
- * then sets; the callers reset it.
+ * Stand-in for the Android toast helper: it shows each text it is asked to show. IS_ENABLED is
+ * only a field the callers set.
  */
 using System;
 
@@ -10,9 +10,6 @@ public static class Toast
 
 	public static void showText(string text, int seconds)
 	{
-		if (IS_ENABLED)
-			return;
-		IS_ENABLED = true;
 		Console.WriteLine("toast: " + text);
 	}
 }

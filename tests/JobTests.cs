@@ -73,10 +73,12 @@ public class JobTests
 	[Fact]
 	public void SignInAchievementsLeaderboards()
 	{
-		Play play = new Play("options");
-		Assert.Contains("cup: sprite cup_off", play.Do("look"));
-		Assert.Contains("Play Games: signed in", play.Do("click cup"));
-		Assert.Contains("cup: sprite cup_on", play.Do("look"));
+		Play play = new Play("MainTitle", "remindLan 1");
+		Assert.Contains("Play Games: sign in? (answer yes|no)", play.Printed);
+		Assert.Contains("cup: sprite cup_off", play.Do("answer no", "look"));
+		Host.Load("options");
+		Assert.Contains("Play Games: sign in?", play.Do("click cup"));
+		Assert.Contains("cup: sprite cup_on", play.Do("answer yes", "look"));
 		Assert.Contains("Play Games: achievements shown", play.Do("click cup"));
 		Assert.Contains("Play Games: leaderboards shown", play.Do("click user"));
 		Assert.Contains("Play Games: achievement YOUR_ACHIEVEMENT_ID_CODE 100%", play.Do("type hesoyam"));
@@ -88,8 +90,9 @@ public class JobTests
 		Play play = new Play("MainTitle", "mute 0");
 		Assert.Contains("muteButton: texture sound_on", play.Do("look"));
 		Assert.Equal(1, AudioListener.volume);
-		Assert.Contains("muteButton: texture sound_off", play.Do("click muteButton", "look"));
-		Assert.Equal(0, AudioListener.volume);
+		string muted = play.Do("click muteButton", "look");
+		Assert.Contains("muteButton: texture sound_off", muted);
+		Assert.Contains(", volume 0", muted);
 		Assert.Equal("1", play.Saved("mute"));
 		Host.Load("GameScene1");
 		Assert.Equal(0, AudioListener.volume);
@@ -337,7 +340,9 @@ public class JobTests
 		Play play = new Play("GameScene1", "lan 1");
 		Assert.Contains("banner shown", play.Do("click Pause", "wait 1"));
 		Assert.Equal(0, Time.timeScale);
-		Assert.Contains("pauseTitle: \"PAUSE\"", play.Do("look"));
+		string paused = play.Do("look");
+		Assert.Contains("pauseTitle: \"PAUSE\"", paused);
+		Assert.Contains(", sound paused", paused);
 		Assert.Contains("soundIcon: sprite sound_off", play.Do("click Mute", "look"));
 		Assert.Equal(0, AudioListener.volume);
 		play.Do("click Pause", "wait 1");
@@ -403,6 +408,8 @@ public class JobTests
 		string skipped = play.Do("touch Cobi(Clone) deadZone", "wait 1", "ad skipped", "click viewVideo(Clone)", "wait 4");
 		Assert.Contains("toast: If you skip the video, you won't earn all the reward", skipped);
 		Assert.Equal("116", play.Saved("puntuacionItems"));
+		Host.Load("options");
+		Assert.Contains("toast: ¡Cheat enabled!", play.Do("type hesoyam"));
 		play = new Play("GameScene1", saved);
 		Assert.DoesNotContain("notification", play.Do("touch Cobi(Clone) deadZone", "wait 1", "ad failed", "click viewVideo(Clone)", "wait 4"));
 		Assert.Equal("100", play.Saved("puntuacionItems"));

@@ -57,24 +57,31 @@ public class RuleTests
 		play = new Play("ChooseGuineaPig", "lan 1", "puntuacionItems 5000", "lastSelectedGuineaPig 6");
 		Assert.Contains("topText: \"7. Only in the PRO version\"", play.Do("look"));
 		Assert.Contains("buyBox/text: \"Buy this guinea pig for 1000 lettuce?\"", play.Do("click GuineaPig7_disable", "look"));
-		Assert.Contains("bar/GuineaPig7_disable", play.Do("click OK", "look"));
+		string pro = play.Do("click OK", "look");
+		Assert.Contains("dialog: You don't have enough", pro);
+		Assert.Contains("bar/GuineaPig7_disable", pro);
+		Assert.Equal("5000", play.Saved("puntuacionItems"));
 		play = new Play("Shop", "lan 1", "puntuacionItems 160");
 		Assert.Contains("bar/Accesory14_disable/name: \"1850\"", play.Do("look"));
 		Assert.Contains("dialog: You don't have enough", play.Do("click right", "click right", "click Accesory2_disable", "click OK"));
 		Assert.Contains("topText: \"3. Wool hat\"", play.Do("click left", "look"));
 		Assert.Equal(new[] { "0", "160" }, new[] { play.Saved("hat2"), play.Saved("puntuacionItems") });
-		play.Do("answer no", "click cancel", "click left", "click Accesory1_disable", "click OK");
+		Assert.Contains("page opened: https://play.google.com/store/apps/details?id=com.prilerio.cobirun.pro", play.Do("answer yes"));
+		play.Do("click cancel", "click left", "click Accesory1_disable", "click OK");
 		Assert.Equal(new[] { "1", "10", "1" }, new[] { play.Saved("hat1"), play.Saved("puntuacionItems"), play.Saved("cobiAccesory") });
 	}
 
 	[Fact]
 	public void ContinuePrices()
 	{
-		Play play = new Play("GameScene1", "puntuacionItems 600", "lastLevelName GameScene1", "lastScore 300");
-		Assert.Contains("saveBox/money: \"500\"", play.Do("touch Cobi(Clone) deadZone", "wait 1", "look"));
-		Assert.Contains("scene loaded: GameScene1", play.Do("click accept", "wait 1"));
+		Play play = new Play("GameScene1", "puntuacionItems 600", "lastLevelName GameScene1", "lastScore 790");
+		string dead = play.Do("touch Cobi(Clone) deadZone", "wait 2", "look");
+		Assert.Contains("saveBox/money: \"500\"", dead);
+		Assert.Contains("saveBox/meters: \"790m\"", dead);
+		Assert.DoesNotContain("endBox", dead);
+		Assert.Contains("scene loaded: GameScene1", play.Do("click accept", "wait 0.5"));
 		Assert.Equal("100", play.Saved("puntuacionItems"));
-		Assert.InRange(Camera.main.GetComponent<Score>().score, 300, 320);
+		Assert.InRange(Camera.main.GetComponent<Score>().score, 790, 795);
 		play = new Play("GameScene8", "lan 1", "puntuacionItems 800", "lastLevelName GameScene8", "lastScore 1200");
 		Assert.Contains("saveBox/money: \"1000\"", play.Do("touch Cobi(Clone) deadZone", "wait 1", "look"));
 		Assert.Contains("dialog: You don't have enough", play.Do("click accept"));
@@ -166,7 +173,9 @@ public class RuleTests
 		Host.Reset(play.prefs);
 		Host.Load("MainTitle");
 		Assert.InRange(GameState.gs.timer, 1794.9f, 1795.1f);
-		play.Do("wait 5.1");
+		play.Do("wait 3");
+		Host.Load("options");
+		play.Do("wait 2.1");
 		Assert.Equal("0", play.Saved("wait4Video"));
 		Host.Load("GameScene1");
 		Assert.Contains("viewVideo(Clone)/text: \"Ganar lechuga\"", play.Do("touch Cobi(Clone) deadZone", "wait 1", "look"));

@@ -1,6 +1,7 @@
 /*
- * Stand-in for the Play Games plug-in (sign-in, achievements, leaderboards). Sign-in always
- * succeeds; what is reported is kept and printed, as it would go out to the service.
+ * Stand-in for the Play Games plug-in (sign-in, achievements, leaderboards). Sign-in asks the
+ * player and waits for the host's answer; what is reported is kept and printed, as it would go
+ * out to the service.
  */
 using System;
 using System.Collections.Generic;
@@ -13,6 +14,7 @@ namespace GooglePlayGames
 	{
 		public readonly List<string> reported = new List<string>();
 		private bool signedIn;
+		private Action<bool> waiting;
 
 		/// <summary>Makes a new platform the active one.</summary>
 		public static PlayGamesPlatform Activate()
@@ -27,9 +29,25 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
-			signedIn = true;
-			Console.WriteLine("Play Games: signed in");
-			callback(true);
+			if (signedIn)
+			{
+				callback(true);
+				return;
+			}
+			waiting = callback;
+			Console.WriteLine("Play Games: sign in? (answer yes|no)");
+		}
+
+		/// <summary>The player's answer to the waiting sign-in.</summary>
+		public void Answer(bool yes)
+		{
+			Action<bool> callback = waiting;
+			waiting = null;
+			if (callback == null)
+				return;
+			signedIn = yes;
+			Console.WriteLine(yes ? "Play Games: signed in" : "Play Games: not signed in");
+			callback(yes);
 		}
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { Report("achievement " + achievementID + " " + progress + "%", callback); }

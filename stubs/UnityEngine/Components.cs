@@ -1,8 +1,9 @@
 /*
  * Stands in for the Unity engine: colliders, bodies, sound and what is drawn. 2D physics is not
- * simulated: bodies keep their velocity and positions change only by code. Colliders are boxes
- * of their size around the object's position, whatever its scale. Nothing is drawn or heard:
- * renderers, texts, animators and sources keep what the scripts set, for a host to show.
+ * simulated: bodies keep their velocity (none while kinematic) and positions change only by
+ * code. Colliders are boxes of their size around the object's position, whatever its scale.
+ * Nothing is drawn or heard: renderers, texts, animators and sources keep what the scripts set,
+ * for a host to show.
  */
 using System.Collections.Generic;
 
@@ -29,10 +30,13 @@ namespace UnityEngine
 
 	public class Rigidbody2D : Component
 	{
-		public Vector2 velocity;
+		Vector2 moving;
 		public float gravityScale = 1;
 		public bool isKinematic;
 		public bool fixedAngle;
+
+		// A kinematic body is out of physics' control: it reads as still.
+		public Vector2 velocity { get { return isKinematic ? new Vector2() : moving; } set { moving = value; } }
 
 		public void AddForce(Vector2 force) { velocity += force; }
 	}
