@@ -244,6 +244,8 @@ public class PlayerControl : MonoBehaviour {
 		transform.Find("particle").GetComponent<ParticleEmitter>().maxEmission = 100;
 		hasSpecialPower = true;
 		playSoundSuperPower();
+        // A rocket picked up again replaces the one still flying, so stopSuperPower removes it.
+        Destroy(rocket);
         // Spawns the rocket 0.5 units nearer the camera on z, parents it to cuerpo_cobi and shifts
         // it 2 units up in local space.
         rocket = (GameObject)Instantiate(cohete, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y,gameObject.transform.position.z - 0.5f ), Quaternion.identity);
@@ -257,13 +259,15 @@ public class PlayerControl : MonoBehaviour {
 		transform.Find("particle").GetComponent<ParticleEmitter>().maxEmission = 100;
 		sPDuration = 0; 
 		getSuperPower();
-		doubleitems = true;
 		hasSpecialPower = true;
 		playSoundSuperPower();
-		// Halving both item intervals doubles how often items spawn; stopSuperPower multiplies
-		// them by 2.
-		generator.gen.minItemTime /= 2;
-		generator.gen.maxItemTime /= 2;
+		// Halving both item intervals doubles how often items spawn, once while the power lasts;
+		// stopSuperPower multiplies them by 2.
+		if(!doubleitems){
+			generator.gen.minItemTime /= 2;
+			generator.gen.maxItemTime /= 2;
+		}
+		doubleitems = true;
 	}
 
 	public void lessWeight(){
@@ -299,20 +303,23 @@ public class PlayerControl : MonoBehaviour {
 			scoreScript.score--;
 		}
 
-		// IsRunning then adds 0.1 to velocidad per call until the counter passes 10, about 101
-		// calls: speed about +10.1, animator speed about +0.2, music pitch about +0.1.
-		velocityIncrement = 0;
+		// Only when not already running: IsRunning then adds 0.1 to velocidad per call until the
+		// counter passes 10, about 101 calls: speed about +10.1, animator speed about +0.2, music
+		// pitch about +0.1.
+		if(!isRunning){
+			velocityIncrement = 0;
 
-		isRunning = true;
+			isRunning = true;
 
-		// Dividing obstacle intervals by 1.8 spawns obstacles 1.8 times as often; stopSuperPower
-		// multiplies them back.
-		generator.gen.minTime1 /= 1.8f;
-		generator.gen.minTime2 /= 1.8f;
-		generator.gen.minTime3 /= 1.8f;
-		generator.gen.maxTime1 /= 1.8f;
-		generator.gen.maxTime2 /= 1.8f;
-		generator.gen.maxTime3 /= 1.8f;
+			// Dividing obstacle intervals by 1.8 spawns obstacles 1.8 times as often;
+			// stopSuperPower multiplies them back.
+			generator.gen.minTime1 /= 1.8f;
+			generator.gen.minTime2 /= 1.8f;
+			generator.gen.minTime3 /= 1.8f;
+			generator.gen.maxTime1 /= 1.8f;
+			generator.gen.maxTime2 /= 1.8f;
+			generator.gen.maxTime3 /= 1.8f;
+		}
 		hasSpecialPower = true;
 		getSuperPower();
 		playSoundSuperPower();
@@ -322,6 +329,8 @@ public class PlayerControl : MonoBehaviour {
 	private void getSuperPower(){
 		if(sPDuration <= 12){			
 			sPDuration += 0.1f; 
+			// One tick chain at a time, also when a power-up restarts it.
+			CancelInvoke("getSuperPower");
 			Invoke("getSuperPower",0.1f);
 		} else {
 			stopSuperPower();
@@ -360,6 +369,7 @@ public class PlayerControl : MonoBehaviour {
 			if(sPDuration >= 8){
 				AudioSource.PlayClipAtPoint(beep, Camera.main.transform.position, 0.25f);
 			}
+			CancelInvoke("playSoundSuperPower");
 			Invoke("playSoundSuperPower", (12.2f - sPDuration) * 0.1f);
 		}
 	}
@@ -395,7 +405,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		//lessWeight
 		if(lessweight){
-			lessweight = true;
+			lessweight = false;
 			fuerzaSalto = fuerzaSaltog;
 		}
 		//RocketLauncher 
@@ -467,8 +477,8 @@ public class PlayerControl : MonoBehaviour {
 	private void NewLife(Notification notification){
 		Handheld.Vibrate();
 		AudioSource.PlayClipAtPoint(newLife, Camera.main.transform.position,0.5f);
-		// Gravity drops to an eighth, then retrieveGravity adds 0.5 every 0.05 s while not above
-		// the stored value; with stored 2 it goes 0.25, 0.75, 1.25, 1.75, 2.25 and stops.
+		// Gravity drops to an eighth, then retrieveGravity adds 0.5 every 0.05 s up to the stored
+		// value; with stored 2 it goes 0.25, 0.75, 1.25, 1.75, 2 and stops.
 		rigidbody2D.gravityScale = rigidbody2D.gravityScale / 8;
 		retrieveGravity();
 		updateHealth();
@@ -488,8 +498,8 @@ public class PlayerControl : MonoBehaviour {
 
 	//retriev the gravity when you get the live
 	private void retrieveGravity(){
-		if(rigidbody2D.gravityScale <= gravity){
-			rigidbody2D.gravityScale += 0.5f;
+		if(rigidbody2D.gravityScale < gravity){
+			rigidbody2D.gravityScale = Mathf.Clamp(rigidbody2D.gravityScale + 0.5f, 0, gravity);
 			Invoke("retrieveGravity", 0.05f);
 		}	
 	}
@@ -540,8 +550,8 @@ public class PlayerControl : MonoBehaviour {
 	//if the player is dead, will apply kinematic movement until reach the floor
 	private void PlayerDead(Notification notification){
 		// If the level has not ended, running stops and the body turns kinematic so FixedUpdate no
-		// longer moves it; otherwise it is snapped to height -1.2. Both paths save through
-		// changeValues.
+		// longer moves it, and changeValues saves; otherwise it is snapped to height -1.2, as
+		// PlayerEnd has already run changeValues.
 		if(!scoreScript.isEnd){
 			corriendo = false; 
 			rigidbody2D.isKinematic = true; 
@@ -570,11 +580,11 @@ public class PlayerControl : MonoBehaviour {
 
             Social.ReportProgress("ACHIEVEMENT_ID_FIRST_FALL", 100, (bool success) => {
 			});
+
+			changeValues();
 		} else {
 			transform.localPosition = new Vector3(transform.position.x,-1.2f, transform.position.z);
 		}
-
-		changeValues();
 
 	}
 

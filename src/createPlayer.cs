@@ -554,10 +554,8 @@ public class createPlayer : MonoBehaviour
 
 				if(str.Contains("mainMenu")){
 					renaude();
-					Application.LoadLevel("MainTitle");
-					// Saving comes after LoadLevel. This still works because the scene load only
-					// takes effect at the end of the frame.
-					GameState.gs.Guardar();
+					// Like the other exits, changeSameLevel marks a passed level cleared and saves.
+					StartCoroutine(changeSameLevel("MainTitle", 0f));
 				}
 				
 				if (str.Contains("user"))
@@ -583,9 +581,7 @@ public class createPlayer : MonoBehaviour
 						AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					}
 					renaude();
-					Application.LoadLevel("ChooseLevel");
-				
-					GameState.gs.Guardar();
+					StartCoroutine(changeSameLevel("ChooseLevel", 0f));
 				}
 				if(str.Contains("accept"))
 				{

@@ -22,9 +22,6 @@ public class personalMusic : MonoBehaviour {
 			// Own music is off, so the preloader is hidden and this component is removed.
 			Destroy(this);
 		} else {
-			if(cameraAudio.isPlaying){
-				cameraAudio.Stop();
-			}
 			// Disables this component once own music is on, so it does not run again.
 			GetComponent<personalMusic>().enabled=false;
 			if(Directory.Exists(DirectoryToRead)){
@@ -36,8 +33,11 @@ public class personalMusic : MonoBehaviour {
 					}else{
 						new MobileNativeMessage("Error", "You don't have any music file inside the 'Music' folder.");
 					}
-					// Returns with the camera music already stopped and with no preloader shown.
+					// Returns with the camera music still playing and with no preloader shown.
 					return;
+				}
+				if(cameraAudio.isPlaying){
+					cameraAudio.Stop();
 				}
 				MNP.ShowPreloader("Cargando Música", "Cargando...");
 				if (info.Length > 0) {
@@ -56,14 +56,19 @@ public class personalMusic : MonoBehaviour {
 	IEnumerator loadFile(string path) { 
 		WWW www = new WWW("file://" + path);
 		AudioClip myAudioClip=www.audioClip;
-		// Yields on the request until the streamed clip reports it is ready.
+		// Yields on the request until the streamed clip reports it is ready; a failed request
+		// brings the camera music back and hides the preloader.
 		while (!myAudioClip.isReadyToPlay) {
+			if (www.error != null) {
+				cameraAudio.Play();
+				MNP.HidePreloader();
+				yield break;
+			}
 			yield return www;
 		}
 		AudioClip clip =www.GetAudioClip(false);
-		// Splits only on backslashes, so a path with forward slashes keeps its full text as the
-		// clip name.
-		string[] parts = path.Split('\\');
+		// Splits on either slash, so the clip name is the file name.
+		string[] parts = path.Split('\\', '/');
 		clip.name=parts[parts.Length-1];
 		cameraAudio.Stop();
 		cameraAudio.clip = clip;  

@@ -252,6 +252,9 @@ public class JobTests
 		Assert.Equal("800", play.Saved("maxDistance1"));
 		play.Do("answer no", "click restartEnd", "wait 0.5");
 		Assert.Equal(new[] { "1", "1" }, new[] { play.Saved("Level1Cleared"), play.Saved("Scene2_block") });
+		play = new Play("GameScene1", "lastLevelName GameScene1", "lastScore 798");
+		play.Do("wait 1", "touch Cobi(Clone) deadZone", "click mainMenuEnd", "wait 1");
+		Assert.Equal(new[] { "800", "1", "1" }, new[] { play.Saved("totalDistance"), play.Saved("Level1Cleared"), play.Saved("Scene2_block") });
 	}
 
 	[Fact]
@@ -315,6 +318,8 @@ public class JobTests
 		Assert.Contains("vibration", newLife);
 		Assert.Contains("Camera/lives: \"x0\"", newLife);
 		Assert.Equal(11, Play.Runner.position.y);
+		play.Do("wait 1");
+		Assert.Equal(2, Play.Runner.GetComponent<Rigidbody2D>().gravityScale);
 		string dead = play.Do("touch Cobi(Clone) deadZone", "wait 1", "look");
 		Assert.Contains("saveBox/money: \"500\"", dead);
 		Assert.Contains("saveBox/title: \"Save the guinea pig?\"", dead);
@@ -385,11 +390,17 @@ public class JobTests
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
 		Scenes.MusicFolder = folder;
-		Assert.Contains("message: Error: You don't have any music file", new Play("GameScene1", "lan 1", "ownMusic 1").Printed);
+		Play play = new Play("GameScene1", "lan 1", "ownMusic 1");
+		Assert.Contains("message: Error: You don't have any music file", play.Printed);
+		Assert.Contains("music level1_music playing", play.Do("look"));
+		File.WriteAllText(Path.Combine(folder, "song.mp3"), "not music");
+		play = new Play("GameScene1", "ownMusic 1");
+		Assert.Contains("preloader: Cargando Música - Cargando...\npreloader hidden", play.Printed);
+		Assert.Contains("music level1_music playing", play.Do("look"));
 		File.WriteAllText(Path.Combine(folder, "song.mp3"), "ID3");
-		Play play = new Play("GameScene1", "ownMusic 1");
+		play = new Play("GameScene1", "ownMusic 1");
 		Assert.Contains("preloader: Cargando Música", play.Printed);
-		Assert.Contains("music " + Path.Combine(folder, "song.mp3") + " playing", play.Do("look"));
+		Assert.Contains("music song.mp3 playing", play.Do("look"));
 		Assert.Contains("music level1_music playing", new Play("GameScene1").Do("look"));
 	}
 

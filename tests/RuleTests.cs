@@ -125,7 +125,11 @@ public class RuleTests
 			float minTime1 = generator.gen.minTime1;
 			typeof(PlayerControl).GetMethod(power).Invoke(player, null);
 			Assert.True(player.hasSpecialPower);
-			play.Do("wait 13");
+			play.Do("wait 6");
+			typeof(PlayerControl).GetMethod(power).Invoke(player, null);
+			play.Do("wait 11");
+			Assert.True(player.hasSpecialPower, power);
+			play.Do("wait 2");
 			Assert.False(player.hasSpecialPower, power);
 			Assert.InRange(player.transform.localScale.x, 0.97f, 1f);
 			Assert.False(player.isRunning);

@@ -123,16 +123,29 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	/// <summary>Only file:// addresses: the file is read into an AudioClip named from its path.</summary>
+	/// <summary>Only file:// addresses: the file is read into an AudioClip named from its path. A
+	/// file that cannot be read, or that starts with neither an ID3 tag nor an mp3 frame, is an
+	/// error, and its clip never gets ready.</summary>
 	public class WWW
 	{
 		public AudioClip audioClip;
+		public string error;
 
 		public WWW(string url)
 		{
 			string path = url.Substring("file://".Length);
-			File.ReadAllBytes(path);
-			audioClip = new AudioClip { name = path };
+			audioClip = new AudioClip { name = path, isReadyToPlay = false };
+			try
+			{
+				byte[] data = File.ReadAllBytes(path);
+				audioClip.isReadyToPlay = data.Length > 2 && (data[0] == 'I' && data[1] == 'D' && data[2] == '3' || data[0] == 0xFF && (data[1] & 0xE0) == 0xE0);
+				if (!audioClip.isReadyToPlay)
+					error = "cannot decode " + path;
+			}
+			catch (Exception e)
+			{
+				error = e.Message;
+			}
 		}
 
 		public AudioClip GetAudioClip(bool threeD) { return audioClip; }
