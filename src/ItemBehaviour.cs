@@ -115,7 +115,7 @@ public class ItemBehaviour : MonoBehaviour {
 		// Spawns the popup offset 1.5 right and 0.7 up from the item.
 		GameObject t = Instantiate (pointsText, new Vector3 (transform.position.x + 1.5f, transform.position.y + .7f, transform.position.z), Quaternion.identity);
 		EasyFontTextMesh textM = t.GetComponentInChildren<EasyFontTextMesh>();
-		textM.Text = ("+" + num).ToString();
+		textM.Text = "+" + num;
 		textM.FontColorTop = col;
 	}
 

@@ -199,7 +199,7 @@ public class PlayerControl : MonoBehaviour {
 	private void setOffshowSuperPowerBarAnimator(){
         // Looked up fresh on every call; runs 0.3 s (0.25 s for faster) after a power-up,
         // restoring time scale 1 and hiding the flag.
-        showSuperPowerBarAnimator = GameObject.Find("superPowerFlag").GetComponent<Animator>() as Animator;
+        showSuperPowerBarAnimator = GameObject.Find("superPowerFlag").GetComponent<Animator>();
 		Time.timeScale = 1;
 		showSuperPowerBarAnimator.SetBool("hasSuperPower", false);
 		isShowingSuperPowerBar = false;

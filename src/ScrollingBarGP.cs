@@ -403,13 +403,13 @@ public class ScrollingBarGP : MonoBehaviour
         switch(guineaPigsProgress[x])
         {
             case 0:
-              topText.Text = (x+1)+". "+((GameState.gs.lan==0)?text[4]:text[5]).ToString();
+              topText.Text = (x+1)+". "+((GameState.gs.lan==0)?text[4]:text[5]);
               break;
             case 1:
-              topText.Text = (x+1)+". "+((GameState.gs.lan==0)?text[2]:text[3]).ToString();
+              topText.Text = (x+1)+". "+((GameState.gs.lan==0)?text[2]:text[3]);
               break;
             case 2:
-              topText.Text = (x+1)+". "+((GameState.gs.lan==0)?text[6]:text[7]).ToString();
+              topText.Text = (x+1)+". "+((GameState.gs.lan==0)?text[6]:text[7]);
               break;
         }
     }

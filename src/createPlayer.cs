@@ -81,7 +81,7 @@ public class createPlayer : MonoBehaviour
 			foreach(GameObject go in platformLight)
 			{
 				if (go.transform.parent.name == "BiggestPlatform")
-				Destroy(go.gameObject);
+				Destroy(go);
 			}
 		}
 	}

@@ -17,10 +17,10 @@ public class credits : MonoBehaviour {
 		if (GameState.gs.lan == 1)
 		{
 			credit[0].SetActive(false);
-			credit[1].SetActive(true);;
+			credit[1].SetActive(true);
 		}
 		
-		text.text = (GameState.gs.lan == 0 ? "Atrás" : "Go back").ToString();
+		text.text = GameState.gs.lan == 0 ? "Atrás" : "Go back";
 		
 	}
 	

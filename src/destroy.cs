@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class destroy : MonoBehaviour
 {
-  /// <summary>
-  /// An empty public constructor. Unity creates MonoBehaviours itself, so this adds no setup.
-  /// </summary>
-  public destroy (){}
   void Start ()
   {
     // Destroys the parent, not this object, 1.83 s after spawn. A parent must exist.

@@ -11,7 +11,7 @@ public class muteAudio : MonoBehaviour {
 
 	void Awake () {
 		mute=this;
-		soundButton=GameObject.Find("muteButton").gameObject;
+		soundButton=GameObject.Find("muteButton");
 	}
 
 	void Start () {

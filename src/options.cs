@@ -43,8 +43,7 @@ public class options : MonoBehaviour {
 						GameState.gs.lan=0;
 					}
 					checkLanguage();
-					GameState.gs.Guardar
-();
+					GameState.gs.Guardar();
 				}
 				if(word.Contains("notification")){
 					AudioSource.PlayClipAtPoint(sounds[0],Camera.main.transform.position);
@@ -154,7 +153,7 @@ public class options : MonoBehaviour {
 				if(word.Contains("back")){
 					AudioSource.PlayClipAtPoint(sounds[1],Camera.main.transform.position,1);
 					// The short wait lets the back sound start before the scene changes.
-					StartCoroutine(loadLevel(("MainTitle")));
+					StartCoroutine(loadLevel("MainTitle"));
 				}
 			}
 		}

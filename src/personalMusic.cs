@@ -46,7 +46,7 @@ public class personalMusic : MonoBehaviour {
 					}
 					// Random.Range with ints excludes its upper bound, so the index stays within 0
 					// to Length-1.
-					StartCoroutine(loadFile(allAudioFiles[(int)UnityEngine.Random.Range(0, info.Length)]));
+					StartCoroutine(loadFile(allAudioFiles[UnityEngine.Random.Range(0, info.Length)]));
 				}
 			}
 		}

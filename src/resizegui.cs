@@ -72,7 +72,7 @@ public class resizegui : MonoBehaviour {
 		c = true;
 		Social.ReportProgress("YOUR_ACHIEVEMENT_ID_CODE", 100.0f, (bool success) => {});
 		// Clears the box so a matched code does not fire again once c resets.
-		stringToEdit= (GameState.gs.lan==0)? "" : "";
+		stringToEdit= "";
 		GameState.gs.Guardar ();
 		Toast.showText ((GameState.gs.lan == 0) ? "¡Truco activado!" : "¡Cheat enabled!", 2);
 		Invoke ("stop", 2.5f);
@@ -95,7 +95,7 @@ public class resizegui : MonoBehaviour {
 		}
 		GameState.gs.info+=1;
 		GameState.gs.Guardar();
-		stringToEdit = (GameState.gs.lan==0)? "":"";
+		stringToEdit = "";
 	}
 
 	// Create the text box

@@ -431,16 +431,16 @@ public class scrollingBar : MonoBehaviour
 		switch(levelsProgress[x])
 		{
 			case 0:
-				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[4] : text[5]).ToString();
+				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[4] : text[5]);
 				break;
 			case 1:
-				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[2] : text[3]).ToString();
+				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[2] : text[3]);
 				break;
 			case 2:
-				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[6] : text[7]).ToString();
+				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[6] : text[7]);
 				break;
 			case 3:
-				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[8] : text[9]).ToString();
+				topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? text[8] : text[9]);
 				break;
 		}
 	}

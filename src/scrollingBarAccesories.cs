@@ -272,7 +272,7 @@ public class scrollingBarAccesories : MonoBehaviour
 			}
 			else 
 			{
-				accesories[i].transform.Find("name").GetComponent<EasyFontTextMesh>().FontColorTop = new Color(255f / 255f,255f / 255f,255f / 255f,255f / 255f);
+				accesories[i].transform.Find("name").GetComponent<EasyFontTextMesh>().FontColorTop = new Color(1f,1f,1f,1f);
 				accesories[i].transform.Find("name").GetComponent<EasyFontTextMesh>().FontColorBottom = new Color(0.9f,0.9f,0.9f,1f);
 				if(i == 0){
 					accesories[i].transform.Find("name").GetComponent<EasyFontTextMesh>().Text = (GameState.gs.lan == 0) ? es[0] : en[0];
@@ -337,7 +337,7 @@ public class scrollingBarAccesories : MonoBehaviour
 	private void changeTopText(int x)
 	{
 		// Uses currentScreen, not x; every caller passes currentScreen, so they match.
-		topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? es[currentScreen] : en[currentScreen]).ToString();
+		topText.Text = (x + 1) + ". " + ((GameState.gs.lan == 0) ? es[currentScreen] : en[currentScreen]);
 	}
 
 	/// <summary>
