@@ -1,7 +1,7 @@
 /*
  * Handles the player touching a pickup by acting on this object's own tag. Lettuce tags add points
  * through pickupItem and show a coloured popup through createText. Coins bump the shared coin
- * counter. A "random" box runs isObject to roll and apply a power-up. Every pickup is then
+ * counter. A "random" box runs giveRandomPowerUp to roll and apply a power-up. Every pickup is then
  * destroyed, and some types also increment a Play Games achievement.
  */
 using System;
@@ -75,7 +75,7 @@ public class ItemBehaviour : MonoBehaviour {
 						return;
 				});
 			
-				isObject ();
+				giveRandomPowerUp ();
 				break;
 			case "coin":
 				AudioSource.PlayClipAtPoint (itemSoundClip [3], Camera.main.transform.position, soundVal);
@@ -119,7 +119,7 @@ public class ItemBehaviour : MonoBehaviour {
 		textM.FontColorTop = col;
 	}
 
-	private void isObject() {
+	private void giveRandomPowerUp() {
 		// Range with ints excludes 13, giving 0 to 12. Results 0 to 5 each share a case with 7 to
 		// 12, while 6 has only one, so Bad Lettuce is the rarest.
 		randomValue = UnityEngine.Random.Range (0, 13);

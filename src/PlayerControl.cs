@@ -93,7 +93,7 @@ public class PlayerControl : MonoBehaviour {
 	/// Set when the jump sound plays and cleared on landing, so the sound and the jump counter fire
 	/// at most once per airborne period.
 	/// </summary>
-	private bool times;
+	private bool jumpCounted;
 	private bool doubleitems;
 
 	public GameObject cohete;
@@ -624,7 +624,7 @@ public class PlayerControl : MonoBehaviour {
 		if(enSuelo){
 			// Landing re-enables the air jump and the jump sound.
 			canDoubleJump = false; 
-			times = false;
+			jumpCounted = false;
 		}
 	}
 
@@ -637,12 +637,12 @@ public class PlayerControl : MonoBehaviour {
 				// A grounded jump leaves canDoubleJump false, so one air jump remains; that jump
 				// sets it true, blocking more until landing. Rockets block jumping.
 				if(!isRocket){
-                    if (!Application.loadedLevelName.Contains("5") && !times)
+                    if (!Application.loadedLevelName.Contains("5") && !jumpCounted)
                     {					
 						audio.pitch = 1 + Random.Range(-0.05f, 0.07f);
 						totalSaltos++;
 						audio.Play();
-						times = true;
+						jumpCounted = true;
 					}
 					rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, fuerzaSalto);
 					rigidbody2D.AddForce (new Vector2 (0, fuerzaSalto));

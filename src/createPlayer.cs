@@ -24,7 +24,7 @@ public class createPlayer : MonoBehaviour
 	//texto para nombre del nivel y puntuación final
 	public EasyFontTextMesh finalItemsText;
 	
-	GameObject obj;
+	GameObject videoHolder;
 	
 	//para mostrar u ocultar el gui
 	[HideInInspector]
@@ -61,7 +61,7 @@ public class createPlayer : MonoBehaviour
 	
 	Score scoreScript;
 	
-	PlayerControl plyer;
+	PlayerControl playerControl;
 	
 	bool muteSound;
 	
@@ -213,7 +213,7 @@ public class createPlayer : MonoBehaviour
         
 		// Needs exactly one object tagged "Player" that has a PlayerControl. Without it, this line
 		// throws and the notification observers below are never registered.
-		plyer = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+		playerControl = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
 		
 		NotificationCenter.DefaultCenter().AddObserver(this, "PlayerDead");
 		NotificationCenter.DefaultCenter().AddObserver(this, "PlayerEnd");
@@ -350,17 +350,17 @@ public class createPlayer : MonoBehaviour
 		{
 			// The video button holder is created once per scene and parented to the camera so it
 			// moves with the view. Later deaths reuse it.
-			if (obj == null)
+			if (videoHolder == null)
 			{
-				obj = new GameObject();
+				videoHolder = new GameObject();
 				
-				obj.transform.parent = Camera.main.transform;
-				obj.transform.localPosition = new Vector3(0.2f,-3.1f,0.5f);
+				videoHolder.transform.parent = Camera.main.transform;
+				videoHolder.transform.localPosition = new Vector3(0.2f,-3.1f,0.5f);
 				
 				
 				GameObject verVideo = Instantiate(Resources.Load("viewVideo", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 				
-				verVideo.transform.parent = obj.transform;
+				verVideo.transform.parent = videoHolder.transform;
 				verVideo.transform.localPosition = new Vector3(8.74f,9.02f, 0);
 			}
 	
@@ -456,7 +456,7 @@ public class createPlayer : MonoBehaviour
 				}
 
 				// Pausing is blocked while the super power bar is showing.
-				if(str.Contains("Pause") && plyer.isShowingSuperPowerBar == false)
+				if(str.Contains("Pause") && playerControl.isShowingSuperPowerBar == false)
 				{
 					if(PlayerControl.player.isPause == false){
 
@@ -620,7 +620,7 @@ public class createPlayer : MonoBehaviour
 		}
 
 		
-		if(Input.GetKeyDown(KeyCode.Escape) && scoreScript.enMovimiento && plyer.isShowingSuperPowerBar == false)
+		if(Input.GetKeyDown(KeyCode.Escape) && scoreScript.enMovimiento && playerControl.isShowingSuperPowerBar == false)
 		{
 			if(PlayerControl.player.isPause == false){
 				if (TappxManagerUnity.instance.isBannerVisible() == false) { 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class resizegui : MonoBehaviour {
 
-	bool c;
+	bool codeAccepted;
 	public float difference = 1f;
 	
 	string stringToEdit = string.Empty;
@@ -16,8 +16,8 @@ public class resizegui : MonoBehaviour {
 
 	// Check stringToEdit
 	void checkString () {
-		// c blocks new codes until stop runs, about 2.5 s after one is accepted.
-		if(!c){
+		// codeAccepted blocks new codes until stop runs, about 2.5 s after one is accepted.
+		if(!codeAccepted){
 			switch (stringToEdit.ToUpper()) { 
 			case "HESOYAM":
 				// This code and the speed codes can be used again. The others are limited by a
@@ -69,9 +69,9 @@ public class resizegui : MonoBehaviour {
 
 	// Display the toast
 	void cheatActivated () {
-		c = true;
+		codeAccepted = true;
 		Social.ReportProgress("YOUR_ACHIEVEMENT_ID_CODE", 100.0f, (bool success) => {});
-		// Clears the box so a matched code does not fire again once c resets.
+		// Clears the box so a matched code does not fire again once codeAccepted resets.
 		stringToEdit= "";
 		GameState.gs.Guardar ();
 		Toast.showText ((GameState.gs.lan == 0) ? "¡Truco activado!" : "¡Cheat enabled!", 2);
@@ -80,7 +80,7 @@ public class resizegui : MonoBehaviour {
 
 	// Stop the toast
 	void stop () {
-		Toast.IS_ENABLED = c = false;
+		Toast.IS_ENABLED = codeAccepted = false;
 	}
 	// Check info variable
 	void Start () {

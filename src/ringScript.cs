@@ -11,22 +11,22 @@ public class ringScript : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D other) {
 		if (other.tag == "Item") {
 			Handheld.Vibrate();
-			EasyFontTextMesh temp=textReward.GetComponent<EasyFontTextMesh>();
+			EasyFontTextMesh rewardTextMesh=textReward.GetComponent<EasyFontTextMesh>();
 			textReward.SetActive(true);
 			GetComponent<ParticleSystem>().Play();
 			audio.Play();
 			switch (transform.parent.name) {
 			case "Ring_A":
 				// lan 0 takes the first of each text pair and any other value takes the second.
-				temp.Text=(GameState.gs.lan==0)?GameState.gs.setLan(26):GameState.gs.setLan(27);
+				rewardTextMesh.Text=(GameState.gs.lan==0)?GameState.gs.setLan(26):GameState.gs.setLan(27);
 				GameState.gs.puntuacionItems += 100;
 				break;
 			case "Ring_B":
-				temp.Text=(GameState.gs.lan==0)?GameState.gs.setLan(28):GameState.gs.setLan(29);
+				rewardTextMesh.Text=(GameState.gs.lan==0)?GameState.gs.setLan(28):GameState.gs.setLan(29);
 				GameState.gs.life += 1;
 				break;
 			case "Ring_C":
-				temp.Text=(GameState.gs.lan==0)?GameState.gs.setLan(30):GameState.gs.setLan(31);
+				rewardTextMesh.Text=(GameState.gs.lan==0)?GameState.gs.setLan(30):GameState.gs.setLan(31);
 				Social.ReportProgress("YOUR_ACHIEVEMENT_ID_RING", 100.0f, (bool success) => {});	
 				GameState.gs.puntuacionItems += 350;
 				break;

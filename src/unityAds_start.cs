@@ -15,7 +15,7 @@ public class unityAds_start : MonoBehaviour
 	public EasyFontTextMesh lives;
 	public EasyFontTextMesh items;
 	private int quantityToAdd;
-	private ELANNotification parametrizedNotification4;
+	private ELANNotification parametrizedNotification;
 	private int toArrive = 30;
 	
 	/// <summary>
@@ -36,7 +36,7 @@ public class unityAds_start : MonoBehaviour
 		items = GameObject.Find ("item_number").GetComponent < EasyFontTextMesh >();
 		if (GameObject.Find ("not") != null)
 		{
-			parametrizedNotification4 = GameObject.Find ("not").GetComponent < ELANNotification >();
+			parametrizedNotification = GameObject.Find ("not").GetComponent < ELANNotification >();
 		}
 		transform.Find ("text").GetComponent < EasyFontTextMesh >().Text = (GameState.gs.lan == 0) ? "Ganar lechuga" : "Earn lettuce";
 		updateBookmarks();
@@ -124,13 +124,13 @@ public class unityAds_start : MonoBehaviour
 	{
 		if (GameState.gs.disableNot != 1)
 		{
-			parametrizedNotification4 = new ELANNotification();
-			parametrizedNotification4.message = ((GameState.gs.lan == 0) ? "¡Sigue jugando para conseguir recompensas!" : "Keep playing to get rewards!");
-			parametrizedNotification4.title = "Cobi Run";
-			parametrizedNotification4.delay = 30 * 60;
-			parametrizedNotification4.repetition = 24 * 60 * 60;
-			parametrizedNotification4.useVibration = true;
-			parametrizedNotification4.send ();
+			parametrizedNotification = new ELANNotification();
+			parametrizedNotification.message = ((GameState.gs.lan == 0) ? "¡Sigue jugando para conseguir recompensas!" : "Keep playing to get rewards!");
+			parametrizedNotification.title = "Cobi Run";
+			parametrizedNotification.delay = 30 * 60;
+			parametrizedNotification.repetition = 24 * 60 * 60;
+			parametrizedNotification.useVibration = true;
+			parametrizedNotification.send ();
 		}
 	}
 	
@@ -145,7 +145,7 @@ public class unityAds_start : MonoBehaviour
 		gameObject.GetComponent < SpriteRenderer >().enabled = false;
 		this.gameObject.transform.Find("text").gameObject.SetActive(false);
 		this.gameObject.transform.Find("lettuce").gameObject.SetActive(false);
-		parametrizedNotification4 = GetComponent < ELANNotification >();
+		parametrizedNotification = GetComponent < ELANNotification >();
 		GameState.gs.Guardar();
 	}
 	
