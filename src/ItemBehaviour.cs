@@ -94,8 +94,7 @@ public class ItemBehaviour : MonoBehaviour {
 	}
 		
 	private void RocketLauncher() {
-		var center = NotificationCenter.DefaultCenter();
-		center.PostNotification(this, "RocketLauncher");
+		NotificationCenter.DefaultCenter().PostNotification(this, "RocketLauncher");
 		AudioSource.PlayClipAtPoint (itemSoundClip [2], Camera.main.transform.position, soundVal);
 	}
 		
