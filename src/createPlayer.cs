@@ -179,10 +179,9 @@ public class createPlayer : MonoBehaviour
 		soundIcon.GetComponent<SpriteRenderer>().sprite = sound[GameState.gs.mute == 0 ? 0 : 1];
 		
 		//para el texto de pause
-		EasyFontTextMesh pausetext = pauseText[0].GetComponent<EasyFontTextMesh>();
-		string text1 = GameState.gs.lan == 0 ? "PAUSA" : "PAUSE";
-		pauseText[1].GetComponent<EasyFontTextMesh>().Text = text1;
-		pausetext.Text = text1;
+		string pauseLabel = GameState.gs.lan == 0 ? "PAUSA" : "PAUSE";
+		pauseText[1].GetComponent<EasyFontTextMesh>().Text = pauseLabel;
+		pauseText[0].GetComponent<EasyFontTextMesh>().Text = pauseLabel;
 		pauseMenuText[3].GetComponent<EasyFontTextMesh>().Text = GameState.gs.lan == 0 ? "Silenciar audio" :"Audio: OFF";
 			
 		scoreScript = gameObject.GetComponent<Score>();
@@ -282,7 +281,7 @@ public class createPlayer : MonoBehaviour
 		Time.timeScale = 1;
 		AudioListener.pause = false;
 		openToRight();
-		renaude();
+		resume();
 	}
 	
 	//paga por salvar a la cobaya y transporta al juegador a otro nivel
@@ -481,7 +480,7 @@ public class createPlayer : MonoBehaviour
 						Time.timeScale = 1;
 						AudioListener.pause = false;
 						openToRight();
-						renaude();
+						resume();
 					}
 				}
 
@@ -504,7 +503,7 @@ public class createPlayer : MonoBehaviour
 				}
 
 				if(str.Contains("estart")){
-					renaude();
+					resume();
 					
 					// A restart clears the saved continue state so the level starts fresh rather
 					// than resuming.
@@ -553,7 +552,7 @@ public class createPlayer : MonoBehaviour
 				}
 
 				if(str.Contains("mainMenu")){
-					renaude();
+					resume();
 					// Like the other exits, changeSameLevel marks a passed level cleared and saves.
 					StartCoroutine(changeSameLevel("MainTitle", 0f));
 				}
@@ -580,7 +579,7 @@ public class createPlayer : MonoBehaviour
 					{
 						AudioSource.PlayClipAtPoint(sounds[0], Camera.main.transform.position);
 					}
-					renaude();
+					resume();
 					StartCoroutine(changeSameLevel("ChooseLevel", 0f));
 				}
 				if(str.Contains("accept"))
@@ -642,7 +641,7 @@ public class createPlayer : MonoBehaviour
 				Time.timeScale = 1;
 				AudioListener.pause = false;
 				openToRight();
-				renaude();
+				resume();
 			}
 		}
 		#endregion	
@@ -694,7 +693,7 @@ public class createPlayer : MonoBehaviour
 		AudioListener.pause = true;
 	}
 	//para despausar al juego únicamente
-	void renaude()
+	void resume()
 	{
 		Time.timeScale = 1;
 		AudioListener.pause = false;
