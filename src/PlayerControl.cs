@@ -420,7 +420,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		//isSick
 		if(isSick){					
-			transform.localEulerAngles = Vector4.zero;
+			transform.localEulerAngles = Vector3.zero;
 			rigidbody2D.fixedAngle = true;
 			comprobadorRadio = 2.6f;
 			isSick = false;

@@ -32,15 +32,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 	}
 
-	public struct Vector4
-	{
-		public float x, y, z, w;
-
-		public static Vector4 zero { get { return new Vector4(); } }
-
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-	}
-
 	public struct Quaternion
 	{
 		public static Quaternion identity { get { return new Quaternion(); } }
